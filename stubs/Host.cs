@@ -57,8 +57,8 @@ namespace RoR2.UI
     public HealthBar healthBar = new();
     public TextMeshProUGUI nameLabel = new();
     void Awake() => On.RoR2.UI.AllyCardController.Awake(_ => { }, this);
-    void LateUpdate() => On.RoR2.UI.AllyCardController.LateUpdate(_ => UpdateInfo(), this);
-    void UpdateInfo() => On.RoR2.UI.AllyCardController.UpdateInfo(_ => nameLabel.text = healthBar.source.name, this);
+    void LateUpdate() => On.RoR2.UI.AllyCardController.LateUpdate(c => c.UpdateInfo(), this);
+    void UpdateInfo() => On.RoR2.UI.AllyCardController.UpdateInfo(c => c.nameLabel.text = c.healthBar.source.name, this);
   }
 }
 
