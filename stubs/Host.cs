@@ -1,4 +1,4 @@
-// Stand-in for BepInEx, Unity, TextMeshPro, Risk of Rain 2 and its MMHOOK hooks; the start plays the host's part.
+// Stand-in for BepInEx, Unity, TextMeshPro, Risk of Rain 2 and MMHOOK; the start plays the host's part.
 using System;
 using System.Reflection;
 using RoR2.UI;
@@ -11,6 +11,8 @@ for (int i = 0; i + 2 < args.Length; i += 3)
   var card = new AllyCardController();
   card.healthBar.source = new RoR2.HealthComponent { name = args[i], combinedHealth = float.Parse(args[i + 1]), fullHealth = float.Parse(args[i + 2]) };
   card.SendMessage("Awake");
+  card.Frame(0.05F);
+  card.healthBar.source.combinedHealth = 0;
   card.Frame(0.1F);
   Console.WriteLine(card.nameLabel.text);
 }
