@@ -30,7 +30,7 @@ namespace EnableHealthNumberDisplay
         string displayText = Convert.ToInt64(self.healthBar.source.combinedHealth)
                              + "/" + Convert.ToInt64(self.healthBar.source.fullHealth)
                              + "|" + self.nameLabel.text;
-        // 因为 AllyCardController 会自动更新文字样式种类，所以这里的判断是为了以轻微代码效率降低或轻微代码代码可读性降低为代价正常显示血量数值
+        // 因为 AllyCardController 会自动更新文字样式种类，所以这里的判断是为了以轻微代码效率降低或轻微代码可读性降低为代价正常显示血量数值
         if (self.nameLabel.text.Equals(displayText))
           return;
         self.nameLabel.text = displayText;
